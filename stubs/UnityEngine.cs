@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine, which these machines lack: only the members that the scripts in src/
-// call, and Engine, the host side that the example and the tests drive (it makes objects, feeds clicks
-// and taps, plays frames and prints what the engine does). No rendering, no scenes, and no physics
-// beyond a ray along +z against the boxes (position and localScale) of the objects with a Collider.
+// Stand-in for the Unity engine: the members that the scripts in src/ call, and Engine, the host side
+// that the example and the tests drive. No rendering, no scenes; a ray only hits Collider boxes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,11 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public struct Vector2
-	{
-		public float x, y;
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
-	}
+	public struct Vector2 { public float x, y; }
 
 	public struct Vector3
 	{
@@ -31,15 +25,11 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Ended }
 
-	public struct Touch
-	{
-		public TouchPhase phase;
-		public Vector2 position;
-	}
+	public struct Touch { public TouchPhase phase; public Vector2 position; }
 
 	public class Object
 	{
-		public static implicit operator bool(Object o) { return o != null; }
+		public static implicit operator bool(Object o) => o != null;
 	}
 
 	public class GameObject : Object
@@ -61,14 +51,14 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public static GameObject Find(string name) { return Engine.objects.Find(o => o.name == name); }
+		public static GameObject Find(string name) => Engine.objects.Find(o => o.name == name);
 
-		public Component GetComponent(Type type) { return components.Find(type.IsInstanceOfType); }
+		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
 
 		public void SendMessage(string methodName)
 		{
 			bool received = false;
-			foreach (Component component in components.ToList())
+			foreach (Component component in components)
 				received |= Engine.Call(component, methodName);
 			if (!received)
 				Engine.Print("error: SendMessage " + methodName + " has no receiver!");
@@ -78,10 +68,10 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
-		public string name { get { return gameObject.name; } }
+		public Transform transform => gameObject.transform;
+		public string name => gameObject.name;
 
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 	}
 
 	public class Transform : Component
@@ -94,12 +84,12 @@ namespace UnityEngine
 
 	public class AudioSource : Component
 	{
-		public void Play() { Engine.Print("sound: " + name); }
+		public void Play() => Engine.Print("sound: " + name);
 	}
 
 	public class Camera : Component
 	{
-		public static Camera main { get { return GameObject.Find("Main Camera")?.GetComponent(typeof(Camera)) as Camera; } }
+		public static Camera main => GameObject.Find("Main Camera")?.GetComponent(typeof(Camera)) as Camera;
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
@@ -109,13 +99,13 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		public void StartCoroutine(IEnumerator routine) { Engine.Step(routine); }
+		public void StartCoroutine(IEnumerator routine) => Engine.Step(routine);
 	}
 
 	public class WaitForSeconds
 	{
 		public readonly float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
 
 	public static class Physics
@@ -146,32 +136,23 @@ namespace UnityEngine
 		internal static bool mouseUp;
 		internal static Touch[] touches = new Touch[0];
 
-		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+		public static int touchCount => touches.Length;
+		public static Touch GetTouch(int index) => touches[index];
+		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 	}
 
 	public static class Application
 	{
 		public static RuntimePlatform platform;
-		public static void OpenURL(string url) { Engine.Print("url: " + url); }
-		public static void LoadLevel(string name) { Engine.Print("load: " + name); }
+		public static void OpenURL(string url) => Engine.Print("url: " + url);
+		public static void LoadLevel(string name) => Engine.Print("load: " + name);
 	}
 
-	public static class Time
-	{
-		public static float timeScale = 1;
-	}
+	public static class Time { public static float timeScale = 1; }
 
-	public static class Mathf
-	{
-		public const float Infinity = float.PositiveInfinity;
-	}
+	public static class Mathf { public const float Infinity = float.PositiveInfinity; }
 
-	public static class Debug
-	{
-		public static void Log(object message) { Engine.Print("log: " + message); }
-	}
+	public static class Debug { public static void Log(object message) => Engine.Print("log: " + message); }
 
 	public static class Engine
 	{
@@ -208,7 +189,7 @@ namespace UnityEngine
 		}
 
 		// A touch there begins in the next frame and ends in the one after.
-		public static void Tap(float x, float y) { tap = new Vector2(x, y); }
+		public static void Tap(float x, float y) { tap = new Vector2 { x = x, y = y }; }
 
 		public static void Frame(float seconds)
 		{
