@@ -13,21 +13,21 @@ public static class Example
 		new GameObject("CameraUI", typeof(Camera)).transform.position = new Vector3(0, 0, -10);
 		new GameObject("SonClick", typeof(AudioSource));
 		new GameObject("Home timer", typeof(GoBackHome));
-		Button("Rate", 0, typeof(BtRate));
-		Button("1", 2, typeof(BtSelect));
-		Button("2", 4, typeof(BtSelect));
-		Button("3", 6, typeof(BtSelect));
-		Button("Next", 8, typeof(BtUi)).action = "ShowAd";
-		BtUi resume = Button("Resume", 10, typeof(BtUi));
+		Button<BtRate>("Rate", 0);
+		Button<BtSelect>("1", 2);
+		Button<BtSelect>("2", 4);
+		Button<BtSelect>("3", 6);
+		Button<BtUi>("Next", 8).action = "ShowAd";
+		BtUi resume = Button<BtUi>("Resume", 10);
 		resume.action = "UnPauseGame";
 		resume.shouldUnPause = true;
 	}
 
-	static BtUi Button(string name, float x, Type script)
+	static T Button<T>(string name, float x) where T : Component
 	{
-		GameObject button = new GameObject(name, script, typeof(Collider));
+		GameObject button = new GameObject(name, typeof(T), typeof(Collider));
 		button.transform.position = new Vector3(x, 0, 0);
-		return button.GetComponent(typeof(BtUi)) as BtUi;
+		return button.GetComponent(typeof(T)) as T;
 	}
 
 	// A button's name clicks it (a tap on Android), any other name clicks empty space;
