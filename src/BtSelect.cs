@@ -17,7 +17,7 @@ public class BtSelect : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		if(Input.GetMouseButtonUp(0))
+		if(Application.platform != RuntimePlatform.Android && Input.GetMouseButtonUp(0))
   		{
   			RaycastHit hit = new  RaycastHit ();
 	 		var ray = Camera.main.ScreenPointToRay (Input.mousePosition);
@@ -35,7 +35,7 @@ public class BtSelect : MonoBehaviour
 			
 	 	}
 		
-		// The mouse check above runs on every platform, and this touch check runs only on Android.
+		// The mouse check above runs off Android, where a touch would also count as a click; this touch check runs only there.
 		if(Application.platform == RuntimePlatform.Android)		
 		{
 			if(Input.touchCount > 0) {

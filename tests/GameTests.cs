@@ -69,6 +69,7 @@ public class GameTests
 		Engine.Play(1);
 		Assert.Equal(3, GameManager.currentLevel);
 		Assert.Equal("level3", GameManager.levelToLoad);
+		Assert.Equal(1, Sounds());
 		Assert.Equal(new[] { "load: ChooseCar" }, Loads());
 	}
 
