@@ -72,7 +72,7 @@ public class BtRate : MonoBehaviour
 		// after the first.
 		StartCoroutine(canClickAgain());
 		transform.localScale = new Vector3(baseSale, transform.localScale.y, transform.localScale.z);
-		transform.localScale = new Vector3(baseSale, baseSale, transform.localScale.z);
+		transform.localScale = new Vector3(baseSale, transform.localScale.y + scaledDown, transform.localScale.z);
 		
 		Application.OpenURL ("market://details?id=com.pridera.christmasrushracing");
 	}

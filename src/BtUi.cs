@@ -63,7 +63,7 @@ public class BtUi : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		StartCoroutine(canClickAgain());
 		transform.localScale = new Vector3(baseSale, transform.localScale.y, transform.localScale.z);
-		transform.localScale = new Vector3(baseSale, baseSale, transform.localScale.z);
+		transform.localScale = new Vector3(baseSale, transform.localScale.y + scaledDown, transform.localScale.z);
 		// Calls every method named by action on the components of the Game object. With no
 		// receiver, Unity logs an error.
 		Manager.SendMessage(action);

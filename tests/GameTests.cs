@@ -17,13 +17,14 @@ public class GameTests
 	[Fact]
 	public void Rate_shrinks_then_opens_the_store_page_and_ignores_clicks_for_about_1_25_s()
 	{
+		GameObject.Find("Rate").transform.localScale = new Vector3(1, 2, 1);
 		Example.Hit("Rate");
 		Engine.Play(0.2f);
 		Assert.Equal(0.9, Scale("Rate").x, 3);
-		Assert.Equal(0.9, Scale("Rate").y, 3);
+		Assert.Equal(1.9, Scale("Rate").y, 3);
 		Assert.False(StoreOpened());
 		Engine.Play(0.1f);
-		Assert.Equal(1, Scale("Rate").y, 3);
+		Assert.Equal(2, Scale("Rate").y, 3);
 		Assert.True(StoreOpened());
 		Engine.Play(0.9f);
 		Example.Hit("Rate");
@@ -88,12 +89,13 @@ public class GameTests
 	public void Ui_button_shrinks_then_sends_its_action_to_Game()
 	{
 		(GameObject.Find("Next").GetComponent(typeof(BtUi)) as BtUi).action = "loadNext";
+		GameObject.Find("Next").transform.localScale = new Vector3(1, 2, 1);
 		Example.Hit("Next");
 		Engine.Play(0.2f);
-		Assert.Equal(0.9, Scale("Next").x, 3);
+		Assert.Equal(1.9, Scale("Next").y, 3);
 		Assert.Empty(Loads());
 		Engine.Play(0.1f);
-		Assert.Equal(1, Scale("Next").x, 3);
+		Assert.Equal(2, Scale("Next").y, 3);
 		Assert.Equal(new[] { "load: ChooseCar" }, Loads());
 	}
 
