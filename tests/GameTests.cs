@@ -92,9 +92,11 @@ public class GameTests
 		GameObject.Find("Next").transform.localScale = new Vector3(1, 2, 1);
 		Example.Hit("Next");
 		Engine.Play(0.2f);
+		Assert.Equal(0.9, Scale("Next").x, 3);
 		Assert.Equal(1.9, Scale("Next").y, 3);
 		Assert.Empty(Loads());
 		Engine.Play(0.1f);
+		Assert.Equal(1, Scale("Next").x, 3);
 		Assert.Equal(2, Scale("Next").y, 3);
 		Assert.Equal(new[] { "load: ChooseCar" }, Loads());
 	}
