@@ -17,7 +17,7 @@ public class BtRate : MonoBehaviour
 
  	private bool hasClicked;
  	private float scaledDown;
- 	private float baseSale;
+ 	private float baseScale;
  	  
  	private Camera cam;
 
@@ -29,7 +29,7 @@ public class BtRate : MonoBehaviour
  			cam = GameObject.Find("Main Camera").GetComponent(typeof(Camera)) as Camera;
  			
  		snd = GameObject.Find ("SonClick").GetComponent (typeof(AudioSource)) as AudioSource;
- 		baseSale = transform.localScale.x;
+ 		baseScale = transform.localScale.x;
  		// The shrink step is a tenth of the starting x scale and is used on both axes. For
  		// example, x = 2 gives 0.2, so 2 x 2 becomes 1.8 x 1.8.
  		scaledDown = transform.localScale.x / 10;
@@ -71,8 +71,8 @@ public class BtRate : MonoBehaviour
 		// The lockout starts only after the 0.25 s shrink, so another tap counts about 1.25 s
 		// after the first.
 		StartCoroutine(canClickAgain());
-		transform.localScale = new Vector3(baseSale, transform.localScale.y, transform.localScale.z);
-		transform.localScale = new Vector3(baseSale, transform.localScale.y + scaledDown, transform.localScale.z);
+		transform.localScale = new Vector3(baseScale, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3(baseScale, transform.localScale.y + scaledDown, transform.localScale.z);
 		
 		Application.OpenURL ("market://details?id=com.pridera.christmasrushracing");
 	}

@@ -13,7 +13,7 @@ public class BtUi : MonoBehaviour
 
  	private bool hasClicked;
  	private float scaledDown;
- 	private float baseSale;
+ 	private float baseScale;
  	  
  	private Camera cam;
 
@@ -24,7 +24,7 @@ public class BtUi : MonoBehaviour
  		Manager = GameObject.Find("Game").GetComponent(typeof(LevelManager)) as LevelManager;
  		cam = GameObject.Find("CameraUI").GetComponent(typeof(Camera)) as Camera;
  		snd = GameObject.Find ("SonClick").GetComponent (typeof(AudioSource)) as AudioSource;
- 		baseSale = transform.localScale.x;
+ 		baseScale = transform.localScale.x;
  		scaledDown = transform.localScale.x / 10;
 	}
 
@@ -62,8 +62,8 @@ public class BtUi : MonoBehaviour
 	public virtual IEnumerator rescale() {
 		yield return new WaitForSeconds(0.25f);
 		StartCoroutine(canClickAgain());
-		transform.localScale = new Vector3(baseSale, transform.localScale.y, transform.localScale.z);
-		transform.localScale = new Vector3(baseSale, transform.localScale.y + scaledDown, transform.localScale.z);
+		transform.localScale = new Vector3(baseScale, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3(baseScale, transform.localScale.y + scaledDown, transform.localScale.z);
 		// Calls every method named by action on the components of the Game object. With no
 		// receiver, Unity logs an error.
 		Manager.SendMessage(action);
