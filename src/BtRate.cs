@@ -85,9 +85,7 @@ public class BtRate : MonoBehaviour
 		
 			transform.localScale = new Vector3(transform.localScale.x - scaledDown, transform.localScale.y, transform.localScale.z);
 			
-			float a = transform.localScale.y - scaledDown;
-			 
-			transform.localScale = new Vector3(transform.localScale.x, a, transform.localScale.z);
+			transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y - scaledDown, transform.localScale.z);
 			
 			hasClicked = true;
 			StartCoroutine(rescale());
