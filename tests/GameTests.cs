@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The jobs of ../shared/jobs.md, played in the example's scene on the engine stand-in. One class, since
+// The game's jobs, played in the example's scene on the engine stand-in. One class, since
 // the engine's state is static; each test starts from a fresh scene.
 public class GameTests
 {
