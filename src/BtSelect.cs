@@ -43,11 +43,11 @@ public class BtSelect : MonoBehaviour
 				 
 				if(Input.GetTouch(0).phase == TouchPhase.Began)
 				{
-					RaycastHit hit1 = new  RaycastHit ();
+					RaycastHit hit = new  RaycastHit ();
 		 			Vector3 pos = new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,0);
-		 			var ray1 = Camera.main.ScreenPointToRay (pos);
+		 			var ray = Camera.main.ScreenPointToRay (pos);
 		 			 
-			 		if (Physics.Raycast (ray1, out hit1, Mathf.Infinity)&&( hit1.collider.gameObject.name == myname))
+			 		if (Physics.Raycast (ray, out hit, Mathf.Infinity)&&( hit.collider.gameObject.name == myname))
 			 		{
 			 			
 						Debug.Log("Touch sur "+myname);
