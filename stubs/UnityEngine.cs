@@ -197,13 +197,10 @@ namespace UnityEngine
 			click = false;
 			Input.touches = tap.HasValue ? new[] { new Touch { position = tap.Value } }
 				: Input.touches.Where(t => t.phase == TouchPhase.Began).Select(t => new Touch { phase = TouchPhase.Ended, position = t.position }).ToArray();
-			tap = null;
 			// As in Unity by default, a touch also works the mouse: the button is released where the touch ends.
-			foreach (Touch touch in Input.touches.Where(t => t.phase == TouchPhase.Ended))
-			{
-				Input.mousePosition = new Vector3(touch.position.x, touch.position.y, 0);
-				Input.mouseUp = true;
-			}
+			if (tap.HasValue)
+				Click(tap.Value.x, tap.Value.y);
+			tap = null;
 			List<MonoBehaviour> scripts = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour script in scripts)
 				if (started.Add(script))
